@@ -172,14 +172,14 @@ public class GameStatic : MonoBehaviour {
                 }
             }
 
-            // The second pass re-checks every song against the ad and star thresholds for the
+            // The second pass re-checks every locked song against the ad and star thresholds for the
             // current total. The total grows as songs unlock, so which thresholds apply depends on
             // list order.
             foreach (Song s in songData.listSong) {
                 if (!isSongUnlock(s.id) && getNumberAdsOfSong(s.id) >= getNumberAdsNeedToUnLock(numSongUnlock)) {
                     setSongStatus(s.id, 1);
                     numSongUnlock++;
-                } else if (getHighScoreStar(s.id) >= getNumberStarNeedToUnLock(numSongUnlock)) {
+                } else if (!isSongUnlock(s.id) && getHighScoreStar(s.id) >= getNumberStarNeedToUnLock(numSongUnlock)) {
                     setSongStatus(s.id, 1);
                     numSongUnlock++;
                 }

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// GameStatic only holds it.
+public class BGMusic : MonoBehaviour {
+}

@@ -1,0 +1,5 @@
+public class CommonFunction {
+    public static bool checkArrayContainString(string[] array, string value) {
+        return System.Array.IndexOf(array, value) >= 0;
+    }
+}

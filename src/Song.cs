@@ -1,0 +1,3 @@
+public class Song {
+    public string id;
+}
