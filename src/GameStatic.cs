@@ -690,9 +690,8 @@ public class GameStatic : MonoBehaviour {
     public JSONClass getSongInfo(string songID) {
         string data = PlayerPrefs.GetString("song_info_" + songID , string.Empty);
 
-        // Returns the parse of an empty string when no info is stored for the song; callers should
-        // check the result.
-        return JSON.Parse(data).AsObject;
+        // Returns null when no info is stored for the song; callers should check the result.
+        return data.Equals(string.Empty) ? null : JSON.Parse(data).AsObject;
     }
 
     public void setListSongsExtra(string listSongsID) {

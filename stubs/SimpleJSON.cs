@@ -61,9 +61,9 @@ namespace SimpleJSON {
     }
 
     public static class JSON {
-        // An empty text gives a node that is neither an array nor an object.
+        // An empty text holds no node, so it gives null.
         public static JSONNode Parse(string text) {
-            return text == string.Empty ? new JSONNode() : from(JsonDocument.Parse(text).RootElement);
+            return text == string.Empty ? null : from(JsonDocument.Parse(text).RootElement);
         }
 
         private static JSONNode from(JsonElement element) {
