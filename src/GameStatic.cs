@@ -22,11 +22,6 @@ public class GameStatic : MonoBehaviour {
 	public GameController gameController;
 	public StoreController storeController;
 	public Tutorial tutorial;
-	/// <summary>
-	/// Unlock migration, run once per stored setup version (currently 10). The version is saved
-	/// before the work runs, so a null songData or an exception part-way leaves it marked done and
-	/// it will not be retried.
-	/// </summary>
 	public AdsModule adsPopup;
     public BGMusic bgMusicController;
     public MyIAPManager myIAPManager;
@@ -132,6 +127,11 @@ public class GameStatic : MonoBehaviour {
     }
 
     /* song data */
+    /// <summary>
+    /// Unlock migration, run once per stored setup version (currently 10). The version is saved
+    /// before the work runs, so a null songData or an exception part-way leaves it marked done and
+    /// it will not be retried.
+    /// </summary>
     private void checkAndUpdateListSong() {
         
         // Raising the 10 here and in setupStatusListSong together re-runs the whole migration on
